@@ -1,0 +1,6 @@
+namespace Application.Dtos;
+
+public class ErrorDto
+{
+    public required string Message { get; set; }
+}

@@ -1,0 +1,7 @@
+using Domain.Repositories;
+
+namespace Infrastructure.Data.Repositories;
+
+public partial class SessionsRepository : ISessionsRepository
+{
+}

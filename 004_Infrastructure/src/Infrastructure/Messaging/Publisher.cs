@@ -1,0 +1,7 @@
+using Domain.Interfaces;
+
+namespace Infrastructure.Messaging;
+
+public partial class Publisher : IPublisher
+{
+}

@@ -1,0 +1,14 @@
+using Domain.Models;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace Infrastructure.Data.Configurations;
+
+public class ProductConfiguration : IEntityTypeConfiguration<Product>
+{
+    public void Configure(EntityTypeBuilder<Product> builder)
+    {
+        builder.Property(_ => _.CreatedAt).HasDefaultValueSql("NOW()");
+        builder.Property(_ => _.UpdatedAt).HasDefaultValueSql("NOW()");
+    }
+}
