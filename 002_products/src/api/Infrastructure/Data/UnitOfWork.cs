@@ -4,7 +4,7 @@ using Infrastructure.Data.Repositories;
 
 namespace Infrastructure.Data;
 
-public class UnitOfWork(ApplicationDbContext context) : IUnitOfWork
+public partial class UnitOfWork(ApplicationDbContext context) : IUnitOfWork
 {
     public IProductsRepository Products { get; } = new ProductsRepository(context);
     

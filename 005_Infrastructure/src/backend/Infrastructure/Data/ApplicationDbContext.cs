@@ -8,6 +8,7 @@ namespace Infrastructure.Data;
 public class ApplicationDbContext(DbContextOptions<ApplicationDbContext> options)
     : DbContext(options)
 {
+    public DbSet<Product> Products { get; set; }
     public DbSet<Account> Accounts { get; set; }
     public DbSet<Session> Sessions { get; set; }
 

@@ -3,7 +3,7 @@ using MassTransit;
 
 namespace Infrastructure.Messaging;
 
-public class Publisher(IPublishEndpoint endpoint) : IPublisher
+public partial class Publisher(IPublishEndpoint endpoint) : IPublisher
 {
     private readonly IPublishEndpoint _endpoint = endpoint;
 

@@ -4,7 +4,7 @@ using Microsoft.EntityFrameworkCore;
 
 namespace Infrastructure.Data.Repositories;
 
-public class AccountsRepository(ApplicationDbContext context) : IAccountsRepository
+public partial class AccountsRepository(ApplicationDbContext context) : IAccountsRepository
 {
     private readonly ApplicationDbContext _context = context;
 

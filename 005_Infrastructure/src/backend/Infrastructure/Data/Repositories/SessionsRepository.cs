@@ -4,7 +4,7 @@ using Microsoft.EntityFrameworkCore;
 
 namespace Infrastructure.Data.Repositories;
 
-public class SessionsRepository(ApplicationDbContext context) : ISessionsRepository
+public partial class SessionsRepository(ApplicationDbContext context) : ISessionsRepository
 {
     private readonly ApplicationDbContext _context = context;
 

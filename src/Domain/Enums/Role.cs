@@ -1,0 +1,6 @@
+namespace Domain.Enums;
+
+public enum Role
+{
+    Admin
+}

@@ -1,0 +1,3 @@
+namespace Domain.Events;
+
+public record AccountDeleted(long AccountId);

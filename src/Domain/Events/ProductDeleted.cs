@@ -1,0 +1,3 @@
+namespace Domain.Events;
+
+public record ProductDeleted(long ProductId);

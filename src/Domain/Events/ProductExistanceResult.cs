@@ -1,0 +1,3 @@
+namespace Domain.Events;
+
+public record ProductExistanceResult(long? ProductId, long Amount);

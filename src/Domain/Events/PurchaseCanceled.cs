@@ -1,0 +1,3 @@
+namespace Domain.Events;
+
+public record PurchaseCanceled(long ProductId, long Amount);

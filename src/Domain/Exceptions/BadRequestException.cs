@@ -1,0 +1,3 @@
+namespace Domain.Exceptions;
+
+public class BadRequestException(string message) : Exception(message);

@@ -1,0 +1,3 @@
+namespace Domain.Exceptions;
+
+public class ForbiddenException(string message) : Exception(message);

@@ -1,0 +1,7 @@
+namespace Domain.Models;
+
+public class Account
+{
+    public long Id { get; set; }
+    public required string Username { get; set; }
+}
