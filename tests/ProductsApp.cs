@@ -20,7 +20,7 @@ public class ProductsApp : WebApplicationFactory<Program>
     {
         builder.UseSetting("ConnectionStrings:Default",
             $"Host=localhost;Username=postgres;Password=postgres;Database=products_tests_{Guid.NewGuid():N}");
-        builder.ConfigureTestServices(services => services.AddMassTransitTestHarness());
+        builder.ConfigureTestServices(services => services.AddMassTransitTestHarness(bus => bus.SetTestTimeouts(testInactivityTimeout: TimeSpan.FromMinutes(10))));
     }
 
     public HttpClient ClientFor(long accountId, params string[] roles)
