@@ -21,8 +21,8 @@ public class MessagingTests(ProductsApp app)
         return product;
     }
 
-    private Task<long> AmountOf(long id) =>
-        app.CreateClient().GetFromJsonAsync<ProductDto>($"api/products/{id}").ContinueWith(t => t.Result!.Amount);
+    private async Task<long> AmountOf(long id) =>
+        (await app.CreateClient().GetFromJsonAsync<ProductDto>($"api/products/{id}"))!.Amount;
 
     private async Task Consumed<T>(T message) where T : class
     {
