@@ -69,7 +69,7 @@ public class ProductsApiTests(ProductsApp app)
     public async Task Update_IsForTheOwnerOrAnAdmin()
     {
         var product = await CreateProduct(Seller);
-        var update = new { name = "Pear", description = "ripe", tags = new[] { "pear" }, price = 3 };
+        var update = new { name = "Pear", description = new string('r', 300), tags = new[] { "pear" }, price = 3 };
 
         Assert.Equal(HttpStatusCode.Forbidden, await Send(app.ClientFor(_sellerId + 5000), HttpMethod.Put, $"api/products/{product.Id}", update));
         Assert.Equal(HttpStatusCode.OK, await Send(Seller, HttpMethod.Put, $"api/products/{product.Id}", update));

@@ -10,7 +10,7 @@ public class UpdateProductDto
     public required string Name { get; set; }
 
     [Required(AllowEmptyStrings = false)]
-    [MaxLength(200)]
+    [MaxLength(500)]
     public required string Description { get; set; }
 
     [MinLength(1)]

@@ -9,7 +9,7 @@ public class UpdateProductDto
     [MaxLength(200)]
     public required string Name { get; set; }
     [Required(AllowEmptyStrings = false)]
-    [MaxLength(200)]
+    [MaxLength(500)]
     public required string Description { get; set; }
     [MinLength(1)]
     [ArrayStringElementLength(200)]
