@@ -21,5 +21,6 @@ public class PurchaseCreatedConsumer(IUnitOfWork work)
             product.Quantity -= item.Quantity;
         }
         await work.SaveChangesAsync();
+        await context.RespondAsync(true);
     }
 }
