@@ -1,9 +1,0 @@
-using System.ComponentModel.DataAnnotations;
-
-namespace Application.Dtos;
-
-public class IncreaseProductDto
-{
-    [Range(1, int.MaxValue)]
-    public required int Amount { get; set; }
-}
