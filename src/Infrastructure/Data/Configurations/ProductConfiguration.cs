@@ -8,7 +8,7 @@ public class ProductConfiguration : IEntityTypeConfiguration<Product>
 {
     public void Configure(EntityTypeBuilder<Product> builder)
     {
-        builder.Property(_ => _.CreatedAt).HasDefaultValueSql("NOW()");
-        builder.Property(_ => _.UpdatedAt).HasDefaultValueSql("NOW()");
+        builder.Property(p => p.CreatedAt).HasDefaultValueSql("NOW()");
+        builder.Property(p => p.UpdatedAt).HasDefaultValueSql("NOW()");
     }
 }
