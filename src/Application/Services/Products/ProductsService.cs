@@ -18,12 +18,12 @@ public class ProductsService : IProductsService
     private readonly ClaimsPrincipal _claimsPrincipal;
     private long CurrentAccountId
     {
-        get => long.Parse(_claimsPrincipal.Claims.First(c => c.Type == System.Security.Claims.ClaimTypes.NameIdentifier).Value);
+        get => long.Parse(_claimsPrincipal.Claims.First(c => c.Type == ClaimTypes.NameIdentifier).Value);
     }
     private IList<Role> CurrentRoles
     {
         get => _claimsPrincipal.Claims
-            .Where(c => c.Type == System.Security.Claims.ClaimTypes.Role)
+            .Where(c => c.Type == ClaimTypes.Role)
             .Select(c => Enum.Parse<Role>(c.Value))
             .ToList();
     }
